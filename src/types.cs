@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum types {
+	laser,
+	machineGun,
+	gun,
+	cannon,
+	mines
+}
