@@ -110,7 +110,7 @@ public class EndGameTrigger : MonoBehaviour {
 	
 	public virtual IEnumerator EndGame()
 	{
-		if(state == states.levelComplete)
+		if(state == states.exitRamp)
 		{
 			texts = "Level Completed!";
 			

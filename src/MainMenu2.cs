@@ -305,6 +305,16 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.GUILayout.EndArea();
 	}
+	public virtual bool CheckStringValid()
+	{
+		// The typed track length must be a whole number above 0.
+		int typed = 0;
+		return int.TryParse(lt, out typed) && typed > 0;
+	}
+	public virtual int CheckString()
+	{
+		return int.Parse(lt);
+	}
 	public virtual void Main()
 	{
 	}

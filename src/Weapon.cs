@@ -3,11 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public class Weapon : MonoBehaviour {
 	public types weaponType;
-	public lp laserParams;
-	public mgp machineGunParams;
-	public gnp gunParams;
-	public cp cannonParams;
-	public mp mineParams;
+	public PowerBeam laserParams;
+	public MachineGunPod machineGunParams;
+	public EnergyGun gunParams;
+	public CannonLauncher cannonParams;
+	public EmptyBehaviour mineParams;
 	public string key = "";
 	public float weaponPower = 100f;
 	public float rechargePerSecond = 10f;

@@ -1,0 +1,1 @@
+public static partial class Levels { static void Race() {} }

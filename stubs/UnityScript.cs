@@ -1,0 +1,52 @@
+// Stand-in for the two UnityScript runtime libraries that the compiled scripts call
+// (Boo.Lang.Runtime and UnityScript.Lang; neither is served on NuGet). Reflection does their work.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		public static object Coerce(object value, Type toType) =>
+			value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
+
+		public static void SetProperty(object target, string name, object value)
+		{
+			var type = target.GetType();
+			var field = type.GetField(name, Members);
+			if (field != null) field.SetValue(target, Coerce(value, field.FieldType));
+			else type.GetProperty(name, Members).SetValue(target, Coerce(value, type.GetProperty(name, Members).PropertyType));
+		}
+
+		public static string op_Addition(string left, string right) => left + right;
+	}
+}
+
+namespace UnityScript.Lang
+{
+	public class Array
+	{
+		readonly List<object> items = new List<object>();
+		public int length => items.Count;
+		public object this[int index] { get => items[index]; set => items[index] = value; }
+		public void Add(object value) => items.Add(value);
+		public void RemoveAt(int index) => items.RemoveAt(index);
+	}
+
+	public static class UnityRuntimeServices
+	{
+		public static object GetProperty(object target, string name)
+		{
+			const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var type = target.GetType();
+			var field = type.GetField(name, members);
+			if (field != null) return field.GetValue(target);
+			var property = type.GetProperty(name, members);
+			if (property != null) return property.GetValue(target);
+			throw new MissingMemberException(type.Name, name);
+		}
+	}
+}
