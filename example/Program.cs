@@ -61,8 +61,14 @@ public static class Program
 		var lines = new System.Collections.Generic.List<string> { "== " + LevelNames[Application.loadedLevel] + " (level " + Application.loadedLevel + ") ==" };
 		var camera = Engine.Live<Camera>().FirstOrDefault();
 		if (camera) lines.Add("camera at " + camera.transform.position);
+		string window = null;
 		foreach (var control in GUI.Drawn)
-			lines.Add(control.Kind == "window" ? "[" + control.Text + "]" : "  " + control);
+		{
+			string header = control.Kind == "window" ? control.Text : control.Window ?? "screen";
+			if (control.Kind == "window" || header != window) lines.Add("[" + header + "]");
+			window = header;
+			if (control.Kind != "window") lines.Add("  " + control);
+		}
 		foreach (var text in Engine.Live<GUIText>().Where(t => t.enabled && t.text != ""))
 			lines.Add(text.name + ": " + text.text.Replace("\n", " | "));
 		foreach (var bar in Engine.Live<GUITexture>().Where(t => t.enabled))

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public sealed class Control
 	{
-		public string Window, Kind, Text, Value;
+		public string Window, Kind, Text, Value; // Window: the title of the window it lies in, or null
 		public override string ToString() => Kind + ": " + Text + (Value == null ? "" : " = " + Value);
 	}
 
@@ -20,13 +20,14 @@ namespace UnityEngine
 		public delegate void WindowFunction(int id);
 		public static GUISkin skin;
 		static List<Control> drawing = new List<Control>();
-		static string window = "";
+		static string window;
 		static (Control target, int index, string value)? pending;
 
 		/// <summary>What the last pass drew, in order.</summary>
 		public static IReadOnlyList<Control> Drawn { get; private set; } = new List<Control>();
 
-		/// <summary>Host: clicks the button or toggle with that text (tags ignored); the last drawn wins, as the topmost.</summary>
+		/// <summary>Host: clicks the button or toggle with that text (tags ignored); the topmost wins: windows lie over the
+		/// rest of the screen, and the later drawn over the earlier.</summary>
 		public static bool Click(string text) => Aim(c => (c.Kind == "button" || c.Kind == "toggle") && c.Text == text, text);
 		/// <summary>Host: types into the text field on screen.</summary>
 		public static bool Type(string text) => Aim(c => c.Kind == "textfield", text);
@@ -39,13 +40,13 @@ namespace UnityEngine
 
 		static bool Aim(System.Func<Control, bool> match, string value)
 		{
-			var target = Drawn.LastOrDefault(match);
+			var target = Drawn.LastOrDefault(c => match(c) && c.Window != null) ?? Drawn.LastOrDefault(match);
 			if (target == null) return false;
 			pending = (target, Drawn.ToList().IndexOf(target), value);
 			return true;
 		}
 
-		internal static void BeginPass() { drawing = new List<Control>(); window = ""; }
+		internal static void BeginPass() { drawing = new List<Control>(); window = null; }
 		internal static void EndPass() { Drawn = drawing; pending = null; }
 
 		internal static string Draw(string kind, string text, string value = null)

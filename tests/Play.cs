@@ -4,7 +4,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts the game afresh on the engine stand-in, through the example host's levels and commands.</summary>
-public abstract class Play
+public abstract class Play : System.IDisposable
 {
 	protected Play()
 	{
@@ -13,10 +13,15 @@ public abstract class Play
 		Engine.Errors.Clear();
 		Time.timeScale = 1;
 		Settings.showHints = true;
+		Screen.fullScreen = false;
+		QualitySettings.SetQualityLevel(3, true);
 		GlobalMessage.txt = "";
 		EndGameTrigger.texts = "";
 		Levels.Register();
 	}
+
+	/// <summary>A script's exception, which the engine only reports, fails the test.</summary>
+	public void Dispose() => Assert.Empty(Engine.Errors);
 
 	protected static void Load(int level)
 	{
@@ -27,4 +32,6 @@ public abstract class Play
 	protected static void Do(string verb, string rest) => Assert.Null(Program.Command(verb, rest));
 
 	protected static bool Shows(string text) => Program.Show().Contains(text);
+
+	protected static bool Window(string title) => System.Linq.Enumerable.Any(GUI.Drawn, c => c.Kind == "window" && c.Text == title);
 }
