@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static readonly List<Object> doomed = new List<Object>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool building;
 		static double fixedTime;
 		internal static int? pendingLevel;
@@ -35,6 +35,7 @@ namespace UnityEngine
 		public static T Prefab<T>(T original) where T : Object
 		{
 			(original as GameObject ?? (original as Component).gameObject).prefab = true;
+			version++;
 			return original;
 		}
 
@@ -57,6 +58,7 @@ namespace UnityEngine
 			FrameCount++;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.now += Time.deltaTime;
+			Broadcast(null);
 			while (fixedTime + Time.fixedDeltaTime <= Time.now + 1e-6)
 			{
 				fixedTime += Time.fixedDeltaTime;
@@ -93,16 +95,28 @@ namespace UnityEngine
 			for (int n = (int)Math.Round(seconds / FrameStep); n > 0; n--) Frame();
 		}
 
-		public static IEnumerable<T> Live<T>() where T : Component =>
-			objects.Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToList();
+		// What lives in the scene changes only when objects or components come, go, move or switch
+		// on or off: each such change bumps version, and the lists are kept until then.
+		internal static int version;
+		static readonly Dictionary<Type, (int version, object list)> live = new Dictionary<Type, (int, object)>();
 
+		/// <summary>The components of that kind on the scene's active objects.</summary>
+		public static IReadOnlyList<T> Live<T>() where T : Component
+		{
+			if (live.TryGetValue(typeof(T), out var known) && known.version == version) return (List<T>)known.list;
+			var list = objects.Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToList();
+			live[typeof(T)] = (version, list);
+			return list;
+		}
+
+		// Scripts that have not started start first, all of them before the frame's first message.
 		static void Broadcast(string message)
 		{
 			foreach (var b in Live<MonoBehaviour>())
 			{
 				if (!b.enabled || !b || !b.gameObject.activeInHierarchy) continue;
 				if (!b.started) { b.started = true; Call(b, "Start"); }
-				Call(b, message);
+				if (message != null) Call(b, message);
 			}
 		}
 
@@ -134,7 +148,7 @@ namespace UnityEngine
 
 		internal static object Call(MonoBehaviour target, string name, params object[] args)
 		{
-			var key = (target.GetType(), name + args.Length);
+			var key = (target.GetType(), name, args.Length);
 			if (!methods.TryGetValue(key, out var method))
 			{
 				for (var t = target.GetType(); method == null && t != null; t = t.BaseType)
@@ -161,6 +175,7 @@ namespace UnityEngine
 
 		static void Ruin(Object o)
 		{
+			version++;
 			if (o is GameObject g)
 			{
 				foreach (var t in g.transform.Tree().ToList())
@@ -189,8 +204,24 @@ namespace UnityEngine
 			copy.transform.localRotation = rotation;
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
+			version++;
 			Wake(copy);
 			return (Object)map[original];
+		}
+
+		// As the engine's serializer does, a script's serialized fields are never null: strings are
+		// empty, arrays have no entries and [Serializable] plain classes are made.
+		internal static void Fill(object script)
+		{
+			for (var t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+				{
+					var type = f.FieldType;
+					if (f.GetValue(script) != null || f.IsNotSerialized) continue;
+					if (type == typeof(string)) f.SetValue(script, "");
+					else if (type.IsArray) f.SetValue(script, Array.CreateInstance(type.GetElementType(), 0));
+					else if (!typeof(Object).IsAssignableFrom(type) && Attribute.IsDefined(type, typeof(SerializableAttribute))) f.SetValue(script, Activator.CreateInstance(type));
+				}
 		}
 
 		static GameObject CopyTree(GameObject source, Dictionary<object, object> map)

@@ -39,6 +39,7 @@ namespace UnityEngine
 			transform = new Transform { go = this };
 			components.Add(transform);
 			Engine.objects.Add(this);
+			Engine.version++;
 		}
 
 		public bool activeSelf => active;
@@ -48,6 +49,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			active = value;
+			Engine.version++;
 			if (value) Engine.Wake(this);
 		}
 
@@ -56,6 +58,8 @@ namespace UnityEngine
 			var component = (Component)Activator.CreateInstance(type);
 			component.go = this;
 			components.Add(component);
+			Engine.version++;
+			if (component is MonoBehaviour) Engine.Fill(component);
 			Engine.Wake(this);
 			return component;
 		}

@@ -101,6 +101,10 @@ namespace UnityEngine
 				Quaternion turned = wheel.transform.rotation * Quaternion.Euler(0, wheel.steerAngle, 0);
 				Vector3 heading = turned * Vector3.forward, side = turned * Vector3.right;
 				force += heading * wheel.motorTorque;
+				// A steered wheel turns the body about its up axis, faster the further it sits from the centre.
+				float reach = Math.Abs(wheel.transform.localPosition.z), turn = wheel.steerAngle * MathF.PI / 180;
+				if (reach > 0 && turn != 0)
+					transform.rotation = Quaternion.AngleAxis(Vector3.Dot(velocity, transform.forward) * MathF.Sin(turn) / (2 * reach) * dt * 180 / MathF.PI, transform.up) * transform.rotation;
 				velocity -= side * Vector3.Dot(velocity, side) * Mathf.Clamp(wheel.sidewaysFriction.stiffness * 10 * dt, 0, 1);
 				float speed = velocity.magnitude, slowing = wheel.brakeTorque / mass * dt;
 				velocity = speed <= slowing ? Vector3.zero : velocity * (1 - slowing / speed);
@@ -120,7 +124,7 @@ namespace UnityEngine
 		const int DefaultRaycastLayers = ~(1 << 2);
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-		internal static List<BoxCollider> Boxes() => Engine.Live<BoxCollider>().ToList();
+		internal static IReadOnlyList<BoxCollider> Boxes() => Engine.Live<BoxCollider>();
 
 		// Where a ray from origin first enters the box; a ray that starts inside it does not hit it.
 		internal static bool Enter(Vector3 origin, Vector3 direction, Vector3 min, Vector3 max, out float t)

@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static void Hold(string name) { down.Add(name); held.Add(name); }
 		public static void Release(string name) => held.Remove(name);
 		public static void SetAxis(string name, float value) => axes[name] = value;
-		public static void Reset() { held.Clear(); down.Clear(); tapped.Clear(); axes.Clear(); }
+		public static void Reset() { held.Clear(); down.Clear(); tapped.Clear(); axes.Clear(); mousePosition = default; }
 
 		internal static void EndFrame()
 		{

@@ -21,6 +21,7 @@ namespace UnityEngine
 				Quaternion worldRotation = rotation;
 				parentTransform?.children.Remove(this);
 				parentTransform = value;
+				Engine.version++;
 				value?.children.Add(this);
 				position = worldPosition;
 				rotation = worldRotation;

@@ -179,4 +179,21 @@ public class MenuTests : Play
 		Do("click", "< Back");
 		Assert.Equal(2, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void MenuSpawnsCruisersEveryThreeSecondsAndTheCameraNodsWithTheMouse()
+	{
+		Load(1);
+		var camera = Engine.Live<SlightCameraNod>().Single().transform;
+		Do("wait", "3.1");
+		var cruiser = Engine.Live<Simplzturn>().Single().transform;
+		Vector3 start = cruiser.position;
+		Do("wait", "1");
+		Assert.Equal(30, Vector3.Distance(start, cruiser.position), 0);
+		Do("wait", "3");
+		Assert.Equal(2, Engine.Live<Simplzturn>().Count);
+		Input.mousePosition = new Vector3(-511, 384, 0);
+		Do("wait", "0.1");
+		Assert.Equal(new Vector3(0, 10, 0).ToString(), camera.rotation.eulerAngles.ToString());
+	}
 }
