@@ -12,7 +12,7 @@ public class AIweapons : UnityEngine.MonoBehaviour
 	public int aggression;
 	public virtual void Start()
 	{
-		aggression = UnityEngine.PlayerPrefs.GetInt("AIAggression");
+		aggression = UnityEngine.PlayerPrefs.GetInt("AIAgression");
 		FindNewTarget();
 	}
 	public virtual void Update()

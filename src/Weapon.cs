@@ -160,7 +160,7 @@ public class Weapon : MonoBehaviour {
 
 	public virtual void MachineGun() {
 	RaycastHit hit;
-	GameObject hole;
+	Transform hole;
 	if(weaponType == types.machineGun)
 	{
 		if(weaponPower == 0)
@@ -171,7 +171,7 @@ public class Weapon : MonoBehaviour {
 			// The shot interval gates only hits; a ray that hits nothing spends no energy.
 			if(timer <= 0)
 			{
-				hole = (GameObject) Instantiate(machineGunParams.hitObject, hit.point, Quaternion.identity);
+				hole = (Transform) Instantiate(machineGunParams.hitObject, hit.point, Quaternion.identity);
 				timer2 = 1;
 				timer = machineGunParams.shotInterval;
 				weaponPower -= machineGunParams.energyPerShot;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,31 @@ public abstract class Play : System.IDisposable
 
 	protected static bool Shows(string text) => Program.Show().Contains(text);
 
-	protected static bool Window(string title) => System.Linq.Enumerable.Any(GUI.Drawn, c => c.Kind == "window" && c.Text == title);
+	protected static bool Window(string title) => GUI.Drawn.Any(c => c.Kind == "window" && c.Text == title);
+
+	protected static Car Player => Engine.Live<Car>().Single();
+
+	protected static void Race(int traffic = 0, int length = 3, int deadline = 120, string mode = "StoryMode", int weather = 0, int aggression = 1)
+	{
+		PlayerPrefs.SetInt("TrafficLevel", traffic);
+		PlayerPrefs.SetInt("TrackLength", length);
+		PlayerPrefs.SetInt("TimeDeadline", deadline);
+		PlayerPrefs.SetString("Mode", mode);
+		PlayerPrefs.SetInt("Weather", weather);
+		PlayerPrefs.SetInt("AIAgression", aggression);
+		Load(3);
+	}
+
+	protected static void Place(Component thing, float x, float z) => thing.transform.position = new Vector3(x, thing.transform.position.y, z);
+
+	/// <summary>A traffic car (kind 0) or military car (kind 1) in a lane, as TrackGen spawns them.</summary>
+	protected static CarAINonRigid Traffic(int lane, float z, int danger, int kind = 0)
+	{
+		var ai = ((Transform)Object.Instantiate(Engine.Live<TrackGen>().Single().traffic[kind], Vector3.zero, Quaternion.identity)).GetComponent<CarAINonRigid>();
+		ai.lane = lane;
+		ai.dangerLevel = danger;
+		ai.CorrelateLaneToPosition();
+		ai.transform.position = new Vector3(ai.anchorPoint, 1.308319f, z);
+		return ai;
+	}
 }

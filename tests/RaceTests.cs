@@ -4,21 +4,6 @@ using Xunit;
 
 public class RaceTests : Play
 {
-	static Car Player => Engine.Live<Car>().Single();
-
-	static void Race(int traffic = 0, int length = 3, int deadline = 120, string mode = "StoryMode", int weather = 0, int aggression = 1)
-	{
-		PlayerPrefs.SetInt("TrafficLevel", traffic);
-		PlayerPrefs.SetInt("TrackLength", length);
-		PlayerPrefs.SetInt("TimeDeadline", deadline);
-		PlayerPrefs.SetString("Mode", mode);
-		PlayerPrefs.SetInt("Weather", weather);
-		PlayerPrefs.SetInt("AIAgression", aggression);
-		Load(3);
-	}
-
-	static void Place(Component thing, float x, float z) => thing.transform.position = new Vector3(x, thing.transform.position.y, z);
-
 	[Fact]
 	public void TrackLaysSegments260ApartThenTheEndCap()
 	{
@@ -140,14 +125,6 @@ public class RaceTests : Play
 		PlayerPrefs.SetInt("FullEnergyB", 1);
 		Do("hold", "Boost");
 		Assert.Equal(100, Player.boost);
-	}
-
-	static CarAINonRigid Traffic(int lane, float z, int danger)
-	{
-		var ai = ((Transform)Object.Instantiate(Engine.Live<TrackGen>().Single().traffic[0], new Vector3(lane * 10.5f, 1.308319f, z), Quaternion.identity)).GetComponent<CarAINonRigid>();
-		ai.lane = lane;
-		ai.dangerLevel = danger;
-		return ai;
 	}
 
 	[Fact]
