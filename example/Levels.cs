@@ -44,9 +44,7 @@ public static partial class Levels
 
 	static Camera MainCamera(float z = 0)
 	{
-		var camera = Make("Main Camera", null, 0, 0, z).AddComponent<Camera>();
-		camera.tag = "MainCamera";
-		return camera;
+		return Make("Main Camera", null, 0, 0, z).AddComponent<Camera>();
 	}
 
 	static void Intro()

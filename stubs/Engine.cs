@@ -22,7 +22,7 @@ namespace UnityEngine
 		static bool building;
 		static double fixedTime;
 		internal static int? pendingLevel;
-		public static int FrameCount { get; private set; }
+		static int frame;
 
 		internal sealed class Invocation
 		{
@@ -55,7 +55,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of FrameStep unscaled seconds.</summary>
 		public static void Frame()
 		{
-			FrameCount++;
+			frame++;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.now += Time.deltaTime;
 			Broadcast(null);
@@ -77,7 +77,7 @@ namespace UnityEngine
 			foreach (var r in routines.ToList())
 			{
 				if (!r.owner) routines.Remove(r);
-				else if (r.owner.gameObject.activeInHierarchy && FrameCount > r.frame && Time.now >= r.until) Step(r);
+				else if (r.owner.gameObject.activeInHierarchy && frame > r.frame && Time.now >= r.until) Step(r);
 			}
 			Broadcast("LateUpdate");
 			GUI.BeginPass();
@@ -142,7 +142,7 @@ namespace UnityEngine
 			catch (Exception e) { Report(r.owner, e); return; }
 			if (!more) return;
 			r.until = Time.now + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
-			r.frame = FrameCount;
+			r.frame = frame;
 			routines.Add(r);
 		}
 

@@ -21,7 +21,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { if (Alive(o)) Engine.doomed.Add(o); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public override string ToString() => name;
 	}
 
 	public sealed class GameObject : Object

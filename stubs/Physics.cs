@@ -54,7 +54,7 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Collider thisCollider, otherCollider;
+		public Collider thisCollider;
 	}
 
 	public class Collision
@@ -190,8 +190,8 @@ namespace UnityEngine
 			}
 			Vector3 point = (Vector3.Max(a.Min, b.Min) + Vector3.Min(a.Max, b.Max)) / 2;
 			Vector3 relative = (a.attachedRigidbody?.velocity ?? Vector3.zero) - (b.attachedRigidbody?.velocity ?? Vector3.zero);
-			Tell(a, "OnCollisionEnter", new Collision { relativeVelocity = relative, collider = b, contacts = new[] { new ContactPoint { point = point, thisCollider = a, otherCollider = b } } });
-			Tell(b, "OnCollisionEnter", new Collision { relativeVelocity = -relative, collider = a, contacts = new[] { new ContactPoint { point = point, thisCollider = b, otherCollider = a } } });
+			Tell(a, "OnCollisionEnter", new Collision { relativeVelocity = relative, collider = b, contacts = new[] { new ContactPoint { point = point, thisCollider = a } } });
+			Tell(b, "OnCollisionEnter", new Collision { relativeVelocity = -relative, collider = a, contacts = new[] { new ContactPoint { point = point, thisCollider = b } } });
 		}
 
 		// The collider's object hears it, and the body's object too where that is another.
