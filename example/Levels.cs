@@ -49,7 +49,7 @@ public static partial class Levels
 
 	static void Intro()
 	{
-		Add<IntroSwitch>("IntroSwitch").disclaimer = Text("Disclaimer", null, "Disclaimer: a work of fiction. Click to go on.").gameObject;
+		Add<IntroSwitch>("IntroSwitch").disclaimer = Text("Disclaimer", null, "(disclaimer) Click to go on.").gameObject;
 		MainCamera();
 	}
 

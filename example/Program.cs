@@ -23,7 +23,9 @@ public static class Program
 			string[] words = line.Trim().Split(' ', 2);
 			string rest = words.Length > 1 ? words[1] : "";
 			if (words[0] == "quit") break;
-			string answer = Command(words[0], rest);
+			string answer;
+			try { answer = Command(words[0], rest); }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { answer = Command("help", ""); }
 			PlayerPrefs.Save(prefs);
 			Console.WriteLine("> " + line + (answer == null ? "" : "\n" + answer));
 			Console.WriteLine(Show());
