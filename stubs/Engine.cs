@@ -229,8 +229,6 @@ namespace UnityEngine
 			var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = source.active };
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.transform.localPosition = source.transform.localPosition;
-			copy.transform.localRotation = source.transform.localRotation;
 			foreach (var c in source.components.Where(c => !(c is Transform)))
 			{
 				var twin = (Component)Activator.CreateInstance(c.GetType());
