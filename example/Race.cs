@@ -238,7 +238,7 @@ public static partial class Levels
 			gun.machineGunParams.muzzleFlash = Add<Renderer>("Muzzle flash", swivel.transform);
 			gun.machineGunParams.shotInterval = 0.1f;
 			gun.machineGunParams.energyPerShot = 2;
-			gun.machineGunParams.hitDamagePerShot = 10;
+			gun.machineGunParams.hitDamagePerShot = 4;
 		}
 		return Engine.Prefab(car.transform);
 	}
