@@ -53,12 +53,17 @@ public static partial class Levels
 		MainCamera();
 	}
 
-	static void MainMenuLevel()
+	static GameObject Options()
 	{
 		var options = Make("Options");
 		options.AddComponent<Settings>();
 		options.SetActive(false);
-		Add<MainMenu>("MainMenu").optionsMenu = options;
+		return options;
+	}
+
+	static void MainMenuLevel()
+	{
+		Add<MainMenu>("MainMenu").optionsMenu = Options();
 		Money();
 		var spawner = Add<Spawner>("Spawner");
 		spawner.me = spawner.transform;

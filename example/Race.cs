@@ -68,10 +68,7 @@ public static partial class Levels
 		end.staticText = true;
 		end.txt = Text("End text");
 		var pause = Add<Pause>("Pause");
-		var options = Make("Options");
-		options.AddComponent<Settings>();
-		options.SetActive(false);
-		pause.optionsMenu = options;
+		pause.optionsMenu = Options();
 		Text("Hint", hud, "Vertical drives, Horizontal steers, Boost boosts, Jump brakes, f fires, p pauses, h hides the HUD, t rights the car, r restarts.")
 			.gameObject.AddComponent<Showhint>();
 		var music = Add<RandomMusic>("Music");
