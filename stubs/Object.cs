@@ -88,7 +88,7 @@ namespace UnityEngine
 
 		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
-			Engine.objects.Where(g => g.tag == tag && g.InScene && g.activeInHierarchy).ToArray();
+			Engine.Live<Transform>().Select(t => t.gameObject).Where(g => g.tag == tag).ToArray();
 	}
 
 	public class Component : Object
