@@ -18,7 +18,11 @@ namespace Boo.Lang.Runtime
 			var type = target.GetType();
 			var field = type.GetField(name, Members);
 			if (field != null) field.SetValue(target, Coerce(value, field.FieldType));
-			else type.GetProperty(name, Members).SetValue(target, Coerce(value, type.GetProperty(name, Members).PropertyType));
+			else
+			{
+				var property = type.GetProperty(name, Members);
+				property.SetValue(target, Coerce(value, property.PropertyType));
+			}
 		}
 
 		public static string op_Addition(string left, string right) => left + right;
