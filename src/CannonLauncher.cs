@@ -13,13 +13,11 @@ public class CannonLauncher
 	public float shotInterval;
 	public float energyPerShot;
 	public bool addParentForce;
-	public float hitDamagePerShot;
 
 	public CannonLauncher()
 	{
 		this.shotInterval = 1f;
 		this.energyPerShot = 0.1f;
 		this.addParentForce = true;
-		this.hitDamagePerShot = 1f;
 	}
 }

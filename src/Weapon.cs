@@ -205,17 +205,17 @@ public class Weapon : MonoBehaviour {
 		if(weaponPower == 0)
 			return;
 		hit = new RaycastHit();
-		if(Physics.Raycast(cannonParams.gunPoint.position, cannonParams.gunPoint.forward, out hit))
+		if(Physics.Raycast(gunParams.gunPoint.position, gunParams.gunPoint.forward, out hit))
 		{
 			if(timer <= 0)
 			{
-				Instantiate(cannonParams.fired, hit.point, Quaternion.identity);
+				Instantiate(gunParams.hitObject, hit.point, Quaternion.identity);
 				timer2 = 1;
-				timer = cannonParams.shotInterval;
-				weaponPower -= cannonParams.energyPerShot;
-				// Reads hitDamagePerShot by name at runtime, so cannonParams must expose a member
+				timer = gunParams.shotInterval;
+				weaponPower -= gunParams.energyPerShot;
+				// Reads hitDamagePerShot by name at runtime, so gunParams must expose a member
 				// with that name.
-				hit.transform.SendMessageUpwards("Damage", UnityScript.Lang.UnityRuntimeServices.GetProperty(cannonParams, "hitDamagePerShot"), SendMessageOptions.DontRequireReceiver);
+				hit.transform.SendMessageUpwards("Damage", UnityScript.Lang.UnityRuntimeServices.GetProperty(gunParams, "hitDamagePerShot"), SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

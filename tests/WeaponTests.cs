@@ -85,8 +85,9 @@ public class WeaponTests : Play
 	{
 		var gun = Armed(1);
 		gun.weaponType = types.gun;
-		gun.cannonParams.fired = Engine.Live<Health>().First().spark;
-		gun.cannonParams.hitDamagePerShot = 50;
+		gun.gunParams.gunPoint = gun.cannonParams.gunPoint;
+		gun.gunParams.hitObject = Engine.Live<Health>().First().spark;
+		gun.gunParams.hitDamagePerShot = 50;
 		var target = Parked(4, 60);
 		Do("key", "f");
 		Do("wait", "2");
