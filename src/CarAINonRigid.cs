@@ -135,13 +135,13 @@ public class CarAINonRigid : MonoBehaviour {
 				RaycastHit danger = new RaycastHit();
 				// Only cars with dangerLevel 2 or higher swerve for obstacles up to 240 units
 				// ahead; all cars brake for anything within 40.
-				if(dangerLevel >= 2 && Physics.Raycast(transform.position, Vector3.forward, out danger, 240))
+				if(dangerLevel >= 2 && Physics.Raycast(transform.position, otherLane ? -Vector3.forward : Vector3.forward, out danger, 240))
 				{
 					ChangeLanes(40);
 				}
 				
 				//Raycast very close and high-def to see if there is sudden danger
-				if(Physics.Raycast(transform.position, Vector3.forward, out danger, 40))
+				if(Physics.Raycast(transform.position, otherLane ? -Vector3.forward : Vector3.forward, out danger, 40))
 					Braking();
 			}
 			else

@@ -51,10 +51,11 @@ public abstract class Play : System.IDisposable
 
 	protected static void Place(Component thing, float x, float z) => thing.transform.position = new Vector3(x, thing.transform.position.y, z);
 
-	/// <summary>A traffic car (kind 0) or military car (kind 1) in a lane, as TrackGen spawns them.</summary>
+	/// <summary>A traffic car (kind 0) or military car (kind 1) in a lane, as TrackGen spawns them: negative lanes face backwards.</summary>
 	protected static CarAINonRigid Traffic(int lane, float z, int danger, int kind = 0)
 	{
-		var ai = ((Transform)Object.Instantiate(Engine.Live<TrackGen>().Single().traffic[kind], Vector3.zero, Quaternion.identity)).GetComponent<CarAINonRigid>();
+		var ai = ((Transform)Object.Instantiate(Engine.Live<TrackGen>().Single().traffic[kind], Vector3.zero, Quaternion.Euler(0, lane < 0 ? 180 : 0, 0))).GetComponent<CarAINonRigid>();
+		ai.otherLane = lane < 0;
 		ai.lane = lane;
 		ai.dangerLevel = danger;
 		ai.CorrelateLaneToPosition();

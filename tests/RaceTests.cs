@@ -140,17 +140,18 @@ public class RaceTests : Play
 	}
 
 	[Theory]
-	[InlineData(1, true, false)]
-	[InlineData(2, true, true)]
-	[InlineData(3, false, true)]
-	public void TrafficBrakesForACarAheadSwervesFromDangerTwoAndRoamsAtThree(int danger, bool carAhead, bool changesLane)
+	[InlineData(1, true, false, 2)]
+	[InlineData(2, true, true, 2)]
+	[InlineData(3, false, true, 2)]
+	[InlineData(1, true, false, -2)]
+	public void TrafficBrakesForACarAheadSwervesFromDangerTwoAndRoamsAtThree(int danger, bool carAhead, bool changesLane, int lane)
 	{
 		Race();
-		var car = Traffic(2, 100, danger);
-		if (carAhead) Traffic(2, 135, danger).enabled = false;
+		var car = Traffic(lane, 100, danger);
+		if (carAhead) Traffic(lane, 100 + 35 * System.Math.Sign(lane), danger).enabled = false;
 		Do("wait", "3");
-		Assert.Equal(changesLane, car.lane != 2);
-		if (!changesLane) Assert.InRange(car.transform.position.z, 100, 127);
+		Assert.Equal(changesLane, car.lane != lane);
+		if (!changesLane) Assert.InRange((car.transform.position.z - 100) * System.Math.Sign(lane), 0, 27);
 	}
 
 	[Theory]
