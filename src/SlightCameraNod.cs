@@ -23,7 +23,7 @@ public class SlightCameraNod : MonoBehaviour
 		float num = 0f;
 		float num2 = 0f;
 		// Screen.width / 2 is integer division: a width of 801 gives 400.
-		float num3 = (float)(Screen.width / 2) + Input.mousePosition.x;
+		float num3 = Input.mousePosition.x - (float)(Screen.width / 2);
 		float num4 = (float)Screen.height - ((float)(Screen.height / 2) + Input.mousePosition.y);
 		num = num3 * this.sensitivity;
 		num2 = num4 * this.sensitivity;

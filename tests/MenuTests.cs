@@ -192,7 +192,7 @@ public class MenuTests : Play
 		Assert.Equal(30, Vector3.Distance(start, cruiser.position), 0);
 		Do("wait", "3");
 		Assert.Equal(2, Engine.Live<Simplzturn>().Count);
-		Input.mousePosition = new Vector3(-511, 384, 0);
+		Input.mousePosition = new Vector3(513, 384, 0);
 		Do("wait", "0.1");
 		Assert.Equal(new Vector3(0, 10, 0).ToString(), camera.rotation.eulerAngles.ToString());
 	}
