@@ -13,7 +13,7 @@ public class SlightCameraNod : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		this.origRot = base.transform.rotation;
+		this.origRot = base.transform.localRotation;
 	}
 
 	public virtual void Update()
