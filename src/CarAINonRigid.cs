@@ -68,8 +68,6 @@ public class CarAINonRigid : MonoBehaviour {
 		if(!parentDetailTo)
 			parentDetailTo = transform;			// Assign variable a value...
 		
-		parentDetailTo = transform;
-		
 		if(createHighwaySplash)
 		{
 			Transform splashInstance = (Transform) Instantiate(StaticExplosion.splashEffect, Vector3.zero, Quaternion.Euler( 180, 0, 0 ));
