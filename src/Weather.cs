@@ -39,8 +39,8 @@ public class Weather : MonoBehaviour {
 	RenderSettings.fogColor = conditionsColorsFog[(int)condition];
 	RenderSettings.ambientLight = conditionsColorsAmbient[(int)condition];
 	dirLight.color = sunColors[(int)condition];
-	// Rainy conditions use the Decal shader, whose _DecalTex is scrolled in Update.
-	if(condition != conditions.rainy && condition != conditions.heavyRain)
+	// Cloudy, rainy and night conditions use the Decal shader, whose _DecalTex is scrolled in Update.
+	if(condition != conditions.cloudy && condition != conditions.rainy && condition != conditions.heavyRain && condition != conditions.night)
 		rainMaterial.shader = Shader.Find("Diffuse");
 	else
 		rainMaterial.shader = Shader.Find("Decal");

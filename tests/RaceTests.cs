@@ -173,8 +173,9 @@ public class RaceTests : Play
 		Assert.Equal(new[] { weather == conditions.rainy, weather == conditions.heavyRain, weather == conditions.snowy, weather == conditions.sunset },
 			new[] { sky.rain.activeSelf, sky.heavyRain.activeSelf, sky.snow.activeSelf, sky.sunset.activeSelf });
 		Assert.Equal(weather == conditions.snowy ? "Snow" : "Grass", sky.snowMat1.mainTexture.name);
-		Assert.Equal(wet ? "Decal" : "Diffuse", sky.rainMaterial.shader.name);
-		Assert.Equal(wet || weather == conditions.cloudy || weather == conditions.night, Engine.Live<LightEffect>().Any());
+		bool dark = wet || weather == conditions.cloudy || weather == conditions.night;
+		Assert.Equal(dark ? "Decal" : "Diffuse", sky.rainMaterial.shader.name);
+		Assert.Equal(dark, Engine.Live<LightEffect>().Any());
 		Assert.Equal(wet, Engine.Live<SplashEffect>().Any(splash => splash.particleSystem.enableEmission));
 	}
 
