@@ -170,7 +170,7 @@ public class Car : UnityEngine.MonoBehaviour
 				boostSystem.enableEmission = false;
 				((UnityEngine.Component)boostSystem.transform).audio.Stop();
 			}
-			if (!((UnityEngine.Component)boostSystem.transform).audio.isPlaying)
+			if (boost > 5 && !((UnityEngine.Component)boostSystem.transform).audio.isPlaying)
 			{
 				((UnityEngine.Component)boostSystem.transform).audio.Play();
 			}
