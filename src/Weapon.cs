@@ -213,9 +213,7 @@ public class Weapon : MonoBehaviour {
 				timer2 = 1;
 				timer = gunParams.shotInterval;
 				weaponPower -= gunParams.energyPerShot;
-				// Reads hitDamagePerShot by name at runtime, so gunParams must expose a member
-				// with that name.
-				hit.transform.SendMessageUpwards("Damage", UnityScript.Lang.UnityRuntimeServices.GetProperty(gunParams, "hitDamagePerShot"), SendMessageOptions.DontRequireReceiver);
+				hit.transform.SendMessageUpwards("Damage", gunParams.hitDamagePerShot, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -39,18 +39,4 @@ namespace UnityScript.Lang
 		public void Add(object value) => items.Add(value);
 		public void RemoveAt(int index) => items.RemoveAt(index);
 	}
-
-	public static class UnityRuntimeServices
-	{
-		public static object GetProperty(object target, string name)
-		{
-			const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			var type = target.GetType();
-			var field = type.GetField(name, members);
-			if (field != null) return field.GetValue(target);
-			var property = type.GetProperty(name, members);
-			if (property != null) return property.GetValue(target);
-			throw new MissingMemberException(type.Name, name);
-		}
-	}
 }
