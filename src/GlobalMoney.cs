@@ -17,8 +17,7 @@ public class GlobalMoney : MonoBehaviour
 	public virtual void Start()
 	{
 		// First run only: seeds colours, money 100 and volume, then marks the player as returning.
-		bool flag = PlayerPrefs.GetInt("HasPlayedBefore") == 0;
-		if (flag)
+		if (PlayerPrefs.GetInt("HasPlayedBefore") == 0)
 		{
 			PlayerPrefs.SetFloat("HullR", 0.1f);
 			PlayerPrefs.SetFloat("HullG", 0.1f);
@@ -28,12 +27,11 @@ public class GlobalMoney : MonoBehaviour
 			PlayerPrefs.SetFloat("StarB", 0.7f);
 			PlayerPrefs.SetInt("HasPlayedBefore", 1);
 			PlayerPrefs.SetInt("PlayerMoney", 100);
-			GlobalMoney.ReloadCash();
+			ReloadCash();
 			PlayerPrefs.SetFloat("AudioVol", 1f);
 		}
 		// A stored 0, including a missing key, turns hints on.
-		bool flag2 = PlayerPrefs.GetInt("showHints") == 0;
-		if (flag2)
+		if (PlayerPrefs.GetInt("showHints") == 0)
 		{
 			Settings.showHints = true;
 		}
@@ -42,28 +40,25 @@ public class GlobalMoney : MonoBehaviour
 			Settings.showHints = false;
 		}
 		AudioListener.volume = PlayerPrefs.GetFloat("AudioVol");
-		GlobalMoney.cash = PlayerPrefs.GetInt("PlayerMoney");
+		cash = PlayerPrefs.GetInt("PlayerMoney");
 	}
 
 	public virtual void Update()
 	{
 		// Holding M and pressing Y adds 5000; ReloadCash then applies the clamp.
-		bool flag = Input.GetKey("m") && Input.GetKeyDown("y");
-		if (flag)
+		if (Input.GetKey("m") && Input.GetKeyDown("y"))
 		{
-			PlayerPrefs.SetInt("PlayerMoney", GlobalMoney.cash + 5000);
-			GlobalMoney.ReloadCash();
+			PlayerPrefs.SetInt("PlayerMoney", cash + 5000);
+			ReloadCash();
 		}
-		GUIText guitext = this.CashText;
-		int num = GlobalMoney.cash;
-		guitext.text = string.Empty + num;
+		CashText.text = string.Empty + cash;
 	}
 
 	public static void ReloadCash()
 	{
-		GlobalMoney.cash = PlayerPrefs.GetInt("PlayerMoney");
+		cash = PlayerPrefs.GetInt("PlayerMoney");
 		// Keeps saved money within 0..10,000,000 and writes the clamped value back.
-		GlobalMoney.cash = Mathf.Clamp(GlobalMoney.cash, 0, 10000000);
-		PlayerPrefs.SetInt("PlayerMoney", GlobalMoney.cash);
+		cash = Mathf.Clamp(cash, 0, 10000000);
+		PlayerPrefs.SetInt("PlayerMoney", cash);
 	}
 }

@@ -9,8 +9,7 @@ public class GoBackToMain : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool mouseButtonDown = Input.GetMouseButtonDown(0);
-		if (mouseButtonDown)
+		if (Input.GetMouseButtonDown(0))
 		{
 			Application.LoadLevel(1);
 		}

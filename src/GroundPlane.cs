@@ -11,11 +11,10 @@ public class GroundPlane : MonoBehaviour
 	public virtual void Place()
 	{
 		RaycastHit raycastHit = default(RaycastHit);
-		bool flag = Physics.Raycast(base.transform.position, -Vector3.up, out raycastHit, 200f, 9);
-		if (flag)
+		if (Physics.Raycast(transform.position, -Vector3.up, out raycastHit, 200f, 9))
 		{
-			base.transform.position = raycastHit.point;
-			base.transform.Translate(0f, 0.1f, 0f);
+			transform.position = raycastHit.point;
+			transform.Translate(0f, 0.1f, 0f);
 		}
 	}
 
@@ -23,7 +22,7 @@ public class GroundPlane : MonoBehaviour
 	{
 		// Places after a 0.1 s wait rather than at creation.
 		yield return new WaitForSeconds(0.1f);
-		this.Place();
+		Place();
 		yield break;
 	}
 }

@@ -22,22 +22,19 @@ public class IntroSwitch : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = !this.started;
-		if (flag)
+		if (!started)
 		{
-			bool mouseButtonDown = Input.GetMouseButtonDown(0);
-			if (mouseButtonDown)
+			if (Input.GetMouseButtonDown(0))
 			{
-				UnityEngine.Object.Destroy(this.disclaimer);
+				Destroy(disclaimer);
 				Time.timeScale = 1f;
 			}
 		}
 		else
 		{
-			bool mouseButtonDown2 = Input.GetMouseButtonDown(0);
-			if (mouseButtonDown2)
+			if (Input.GetMouseButtonDown(0))
 			{
-				this.SwitchLevel();
+				SwitchLevel();
 			}
 		}
 	}
@@ -46,8 +43,7 @@ public class IntroSwitch : MonoBehaviour
 	{
 		// A first run, before GlobalMoney sets the flag, goes to scene 6; every other run goes to
 		// scene 1.
-		bool flag = PlayerPrefs.GetInt("HasPlayedBefore") == 0;
-		if (flag)
+		if (PlayerPrefs.GetInt("HasPlayedBefore") == 0)
 		{
 			Application.LoadLevel(6);
 		}
@@ -59,8 +55,8 @@ public class IntroSwitch : MonoBehaviour
 
 	public virtual IEnumerator Main()
 	{
-		yield return new WaitForSeconds(this.timer);
-		this.SwitchLevel();
+		yield return new WaitForSeconds(timer);
+		SwitchLevel();
 		yield break;
 	}
 }

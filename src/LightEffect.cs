@@ -13,21 +13,20 @@ public class LightEffect : UnityEngine.MonoBehaviour
 	{
 		// Shown only when cloudy, rainy, in heavy rain or at night; otherwise the whole object is
 		// switched off.
-		bool flag = Weather.type != conditions.cloudy && Weather.type != conditions.rainy && Weather.type != conditions.heavyRain && Weather.type != conditions.night;
-		if (flag)
+		if (Weather.type != conditions.cloudy && Weather.type != conditions.rainy && Weather.type != conditions.heavyRain && Weather.type != conditions.night)
 		{
-			base.gameObject.SetActive(false);
-			base.renderer.enabled = false;
+			gameObject.SetActive(false);
+			renderer.enabled = false;
 		}
 		else
 		{
-			base.renderer.enabled = true;
+			renderer.enabled = true;
 		}
 	}
 
 	public virtual void Main()
 	{
 		// Config runs 0.1 s after start, not at creation.
-		this.Invoke("Config", 0.1f);
+		Invoke("Config", 0.1f);
 	}
 }

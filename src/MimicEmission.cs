@@ -11,6 +11,6 @@ public class MimicEmission : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		base.particleSystem.enableEmission = this.target.enableEmission;
+		particleSystem.enableEmission = target.enableEmission;
 	}
 }

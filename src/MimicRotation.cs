@@ -11,6 +11,6 @@ public class MimicRotation : MonoBehaviour
 	/// </summary>
 	public virtual void FixedUpdate()
 	{
-		base.transform.rotation = this.target.rotation;
+		transform.rotation = target.rotation;
 	}
 }

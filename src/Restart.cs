@@ -6,8 +6,7 @@ public class Restart : MonoBehaviour
 {
 	public virtual void Update()
 	{
-		bool keyDown = Input.GetKeyDown("r");
-		if (keyDown)
+		if (Input.GetKeyDown("r"))
 		{
 			// The reload happens at the end of the frame. timeScale carries over, so it is reset
 			// too.

@@ -9,35 +9,29 @@ public class Showhint : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool anyKeyDown = Input.anyKeyDown;
-		if (anyKeyDown)
+		if (Input.anyKeyDown)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
-		bool button = Input.GetButton("Fire");
-		if (button)
+		if (Input.GetButton("Fire"))
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
-		bool mouseButtonDown = Input.GetMouseButtonDown(0);
-		if (mouseButtonDown)
+		if (Input.GetMouseButtonDown(0))
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
-		bool mouseButtonDown2 = Input.GetMouseButtonDown(1);
-		if (mouseButtonDown2)
+		if (Input.GetMouseButtonDown(1))
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
-		bool mouseButtonDown3 = Input.GetMouseButtonDown(2);
-		if (mouseButtonDown3)
+		if (Input.GetMouseButtonDown(2))
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
-		bool flag = !Settings.showHints;
-		if (flag)
+		if (!Settings.showHints)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

@@ -15,7 +15,7 @@ public class Simplzturn : MonoBehaviour
 	{
 		// Speeds are in degrees and units per second, applied in local space, so movement follows
 		// the current rotation.
-		base.transform.Rotate(this.RotationSpeedX * Time.deltaTime, this.RotationSpeedY * Time.deltaTime, this.RotationSpeedZ * Time.deltaTime);
-		base.transform.Translate(this.MoveSpeedX * Time.deltaTime, this.MoveSpeedY * Time.deltaTime, this.MoveSpeedZ * Time.deltaTime);
+		transform.Rotate(RotationSpeedX * Time.deltaTime, RotationSpeedY * Time.deltaTime, RotationSpeedZ * Time.deltaTime);
+		transform.Translate(MoveSpeedX * Time.deltaTime, MoveSpeedY * Time.deltaTime, MoveSpeedZ * Time.deltaTime);
 	}
 }

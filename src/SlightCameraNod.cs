@@ -13,20 +13,16 @@ public class SlightCameraNod : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		this.origRot = base.transform.localRotation;
+		origRot = transform.localRotation;
 	}
 
 	public virtual void Update()
 	{
 		// Starts from the saved rotation every frame, so the offset never accumulates.
-		base.transform.localRotation = this.origRot;
-		float num = 0f;
-		float num2 = 0f;
+		transform.localRotation = origRot;
 		// Screen.width / 2 is integer division: a width of 801 gives 400.
-		float num3 = Input.mousePosition.x - (float)(Screen.width / 2);
-		float num4 = (float)Screen.height - ((float)(Screen.height / 2) + Input.mousePosition.y);
-		num = num3 * this.sensitivity;
-		num2 = num4 * this.sensitivity;
-		base.transform.Rotate(num2, num, 0f);
+		float yaw = (Input.mousePosition.x - Screen.width / 2) * sensitivity;
+		float pitch = (Screen.height - (Screen.height / 2 + Input.mousePosition.y)) * sensitivity;
+		transform.Rotate(pitch, yaw, 0f);
 	}
 }

@@ -12,26 +12,23 @@ public class SplashEffect : MonoBehaviour
 	public virtual void Update()
 	{
 		// Quality level 2 or lower removes the effect, but the rest of this frame still runs.
-		bool flag = QualitySettings.GetQualityLevel() <= 2;
-		if (flag)
+		if (QualitySettings.GetQualityLevel() <= 2)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
-		bool flag2 = this.parentBody.velocity.magnitude > 10f;
-		if (flag2)
+		if (parentBody.velocity.magnitude > 10f)
 		{
-			base.particleSystem.enableEmission = true;
+			particleSystem.enableEmission = true;
 		}
 		else
 		{
-			base.particleSystem.enableEmission = false;
+			particleSystem.enableEmission = false;
 		}
 		// Emission needs both speed over 10 and rain or heavy rain; this check overrides the speed
 		// result.
-		bool flag3 = Weather.type != conditions.rainy && Weather.type != conditions.heavyRain;
-		if (flag3)
+		if (Weather.type != conditions.rainy && Weather.type != conditions.heavyRain)
 		{
-			base.particleSystem.enableEmission = false;
+			particleSystem.enableEmission = false;
 		}
 	}
 }

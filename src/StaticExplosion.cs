@@ -34,39 +34,35 @@ public class StaticExplosion : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		bool flag = this.control;
-		if (flag)
+		if (control)
 		{
-			StaticExplosion.explosionPrefab = this.explosion;
-			StaticExplosion.splashEffect = this.SplashEffectSource;
-			StaticExplosion.lightEffect = this.LightEffectFront;
-			StaticExplosion.lightEffectBack = this.LightEffectBack;
+			explosionPrefab = explosion;
+			splashEffect = SplashEffectSource;
+			lightEffect = LightEffectFront;
+			lightEffectBack = LightEffectBack;
 		}
 	}
 
 	public virtual void Update()
 	{
-		bool flag = !this.control;
-		if (flag)
+		if (!control)
 		{
-			bool flag2 = this.timer > 0f;
-			if (flag2)
+			if (timer > 0f)
 			{
-				this.timer -= Time.deltaTime;
+				timer -= Time.deltaTime;
 			}
 			else
 			{
 				// The large value stops a second spawn while StopTime is waiting.
-				this.timer = 500f;
-				UnityEngine.Object.Instantiate(StaticExplosion.explosionPrefab, base.transform.position, Quaternion.identity);
-				bool flag3 = this.isPlayer;
-				if (flag3)
+				timer = 500f;
+				Instantiate(explosionPrefab, transform.position, Quaternion.identity);
+				if (isPlayer)
 				{
-					base.StartCoroutine("StopTime");
+					StartCoroutine("StopTime");
 				}
 				else
 				{
-					UnityEngine.Object.Destroy(base.gameObject);
+					Destroy(gameObject);
 				}
 			}
 		}
@@ -80,7 +76,7 @@ public class StaticExplosion : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		Time.timeScale = 0f;
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 		yield break;
 	}
 }
