@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -96,7 +95,7 @@ public class AIweapons : UnityEngine.MonoBehaviour
 			i = 0;
 			while (i < ary.length)
 			{
-				targetsArray[i] = (UnityEngine.GameObject)RuntimeServices.Coerce(ary[i], typeof(UnityEngine.GameObject));
+				targetsArray[i] = (UnityEngine.GameObject)ary[i];
 				i++;
 			}
 			return targetsArray;

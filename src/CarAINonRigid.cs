@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /*
 CarAI Non Rigidbody (CarAINonRigid.cs)
@@ -48,7 +47,7 @@ public class CarAINonRigid : MonoBehaviour {
 			splashInstance.parent = parentDetailTo;
 			splashInstance.transform.localPosition = splashOffset;
 			
-			RuntimeServices.SetProperty(splashInstance.GetComponent("SplashEffect"), "parentBody", rigidbody);
+			((SplashEffect)splashInstance.GetComponent("SplashEffect")).parentBody = rigidbody;
 			
 			Transform lightInstance = (Transform) Instantiate(StaticExplosion.lightEffect, Vector3.zero, Quaternion.Euler( 0, 0, 0 ));
 			lightInstance.parent = parentDetailTo;
@@ -74,7 +73,7 @@ public class CarAINonRigid : MonoBehaviour {
 			splashInstance.parent = parentDetailTo;
 			splashInstance.transform.localPosition = splashOffset;
 			
-			RuntimeServices.SetProperty(splashInstance.GetComponent("SplashEffect"), "parentBody", rigidbody);
+			((SplashEffect)splashInstance.GetComponent("SplashEffect")).parentBody = rigidbody;
 			
 			Transform lightInstance = (Transform) Instantiate(StaticExplosion.lightEffect, Vector3.zero, Quaternion.Euler( 0, 0, 0 ));
 			lightInstance.parent = parentDetailTo;

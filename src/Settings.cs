@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Settings : MonoBehaviour {
@@ -78,15 +77,15 @@ public class Settings : MonoBehaviour {
 			AudioListener.volume = 0;
 		
 		//Get the names of the quality levels
-		string[] logHolder = QualitySettings.names;
+		string[] qualityNames = QualitySettings.names;
 		
 		GUILayout.Label(string.Empty);
 		
 		// visual indexes QualitySettings.names; the default of 3 fails if fewer than four quality
 		// levels exist.
-		if(GUILayout.Button(RuntimeServices.op_Addition("Quality : ", logHolder[visual])))
+		if(GUILayout.Button("Quality : " + qualityNames[visual]))
 		{
-			if(visual < logHolder.Length -1)
+			if(visual < qualityNames.Length -1)
 				visual ++;
 			else
 				visual = 0;
