@@ -10,11 +10,11 @@ public class LightFlicker : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float bNew=Random.Range(-flickerIntensity,flickerIntensity);
-		float gNew=Random.Range(-flickerIntensity,flickerIntensity);
 		float rNew=Random.Range(-flickerIntensity,flickerIntensity);
+		float gNew=Random.Range(-flickerIntensity,flickerIntensity);
+		float bNew=Random.Range(-flickerIntensity,flickerIntensity);
 		// Each channel gets an independent offset from origColor, so the colour never drifts over
 		// frames.
-		light.color=new Color(origColor.r+bNew,origColor.g+gNew,origColor.b+rNew);
+		light.color=new Color(origColor.r+rNew,origColor.g+gNew,origColor.b+bNew);
 	}
 }
