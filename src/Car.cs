@@ -95,14 +95,10 @@ public class Car : UnityEngine.MonoBehaviour
 		if (UnityEngine.Input.GetKey("t"))
 		{
 			rigidbody.velocity = UnityEngine.Vector3.zero;
-			int x = 47;
-			float z = 2.86f;
 			UnityEngine.Vector3 vec = transform.position;
-			vec.x=x;
-			transform.position=vec;
-			UnityEngine.Vector3 vec2 = transform.position;
-			vec2.y=z;
-			transform.position=vec2;
+			vec.x = 47;
+			vec.y = 2.86f;
+			transform.position = vec;
 			transform.rotation = UnityEngine.Quaternion.identity;
 		}
 	}
@@ -114,13 +110,13 @@ public class Car : UnityEngine.MonoBehaviour
 		// Drive power falls as speed rises. With speed 9, topSpeed 517 and speedFactor 517, it is
 		// 9 - 1 = 8.
 		float drivePower = speed - (speedFactor / topSpeed);
-		int tHIS = (int)gameObject.rigidbody.velocity.magnitude;
+		int wholeSpeed = (int)gameObject.rigidbody.velocity.magnitude;
 		int minutes = Mathf.RoundToInt((UnityEngine.Time.timeSinceLevelLoad - 30) / 60);
 		int seconds = (int)(UnityEngine.Time.timeSinceLevelLoad - minutes * 60);
 		int health = (int)((Health)GetComponent("Health")).totalHealth;
 		// Each section spans 260 units of z, offset by 2.
 		int sections = Mathf.RoundToInt(transform.position.z / 260) + 2;
-		techincalOutput.text = string.Empty + tHIS + "Mps";
+		techincalOutput.text = string.Empty + wholeSpeed + "Mps";
 		techincalOutput.text = techincalOutput.text + "\n";
 		// In the last 10 seconds before the limit the clock turns red and the alarm starts once.
 		if (TrackGen.timeLimit - 10 < UnityEngine.Time.timeSinceLevelLoad)
@@ -168,11 +164,11 @@ public class Car : UnityEngine.MonoBehaviour
 			{
 				boostLamp.SetActive(false);
 				boostSystem.enableEmission = false;
-				((UnityEngine.Component)boostSystem.transform).audio.Stop();
+				boostSystem.transform.audio.Stop();
 			}
-			if (boost > 5 && !((UnityEngine.Component)boostSystem.transform).audio.isPlaying)
+			if (boost > 5 && !boostSystem.transform.audio.isPlaying)
 			{
-				((UnityEngine.Component)boostSystem.transform).audio.Play();
+				boostSystem.transform.audio.Play();
 			}
 		}
 		else
@@ -180,13 +176,13 @@ public class Car : UnityEngine.MonoBehaviour
 			// Recharge bonuses apply only at a whole-number speed of at least nine times topSpeed.
 			// Negative x adds 5x the rate, and each side within 5 units of a layer 9 object adds
 			// 20x.
-			if (tHIS >= topSpeed * 9)
+			if (wholeSpeed >= topSpeed * 9)
 			{
 				if (transform.position.x < 0)
 				{
 					boost += rechargePerSecond * 5;
 				}
-				if (tHIS >= topSpeed * 9)
+				if (wholeSpeed >= topSpeed * 9)
 				{
 					UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 					if (UnityEngine.Physics.Raycast(transform.position, transform.right, out hit, 5) && hit.transform.root.gameObject.layer == 9)
@@ -202,7 +198,7 @@ public class Car : UnityEngine.MonoBehaviour
 			boost += rechargePerSecond;
 			boostLamp.SetActive(false);
 			boostSystem.enableEmission = false;
-			((UnityEngine.Component)boostSystem.transform).audio.Stop();
+			boostSystem.transform.audio.Stop();
 		}
 		// FullEnergyB pins boost at full every step.
 		if (UnityEngine.PlayerPrefs.GetInt("FullEnergyB") == 1)
@@ -223,7 +219,7 @@ public class Car : UnityEngine.MonoBehaviour
 		}
 		// Holding full reverse while the first rear wheel still turns faster than 2 rpm brakes
 		// instead of reversing.
-		if (UnityEngine.Input.GetAxisRaw("Vertical") == -1 && (backWheels[0] as UnityEngine.Component) && !(((backWheels[0].transform as UnityEngine.Component).GetComponent(typeof(UnityEngine.WheelCollider)) as UnityEngine.WheelCollider).rpm <= 2))
+		if (UnityEngine.Input.GetAxisRaw("Vertical") == -1 && backWheels[0] && !((backWheels[0].transform.GetComponent(typeof(UnityEngine.WheelCollider)) as UnityEngine.WheelCollider).rpm <= 2))
 		{
 			Braking();
 		}
@@ -233,34 +229,34 @@ public class Car : UnityEngine.MonoBehaviour
 		foreach (Wheel wheel in frontWheels)
 		{
 			float speedFactor = Mathf.Abs(gameObject.rigidbody.velocity.z) + Mathf.Abs(gameObject.rigidbody.velocity.x);
-			float theWheel = 0;
+			float turn = 0;
 			// Below speed 1 the turn is not divided, which keeps tiny speeds from inflating it.
 			// Above that, the turn shrinks in proportion to speed.
 			if (speedFactor < 1)
 			{
-				theWheel = UnityEngine.Input.GetAxis("Horizontal") * turningAngle;
+				turn = UnityEngine.Input.GetAxis("Horizontal") * turningAngle;
 			}
 			else
 			{
-				theWheel = UnityEngine.Input.GetAxis("Horizontal") * turningAngle / speedFactor;
+				turn = UnityEngine.Input.GetAxis("Horizontal") * turningAngle / speedFactor;
 			}
 			if (!UnityEngine.Input.GetButton("Jump"))
 			{
-				theWheel = Mathf.Clamp(theWheel, -20, 20);
+				turn = Mathf.Clamp(turn, -20, 20);
 			}
 			else
 			{
 				// While braking, the steering doubles and its limit widens to ±40.
-				theWheel = Mathf.Clamp(theWheel * 2, -40, 40);
+				turn = Mathf.Clamp(turn * 2, -40, 40);
 			}
-			wheel.SetTurning(theWheel);
+			wheel.SetTurning(turn);
 		}
 	}
-	public virtual void Drive(float boost)
+	public virtual void Drive(float power)
 	{
 		foreach (Wheel wheel in backWheels)
 		{
-			wheel.AddWheelForce(UnityEngine.Input.GetAxis("Vertical") * speed * boost);
+			wheel.AddWheelForce(UnityEngine.Input.GetAxis("Vertical") * speed * power);
 		}
 	}
 	public virtual void Braking()
