@@ -15,7 +15,7 @@ public class Weapon : MonoBehaviour {
 	public float range = 20f;
 	public Transform topHalf;
 	private float timer;
-	private float timer2;
+	private float flashAlpha;
 	private float timer3;
 	public bool AI;
 	public bool AIfiring;
@@ -48,9 +48,8 @@ public class Weapon : MonoBehaviour {
 		pixInset.height = heightVal;
 		outputTexture.pixelInset = pixInset;
 	}
-	// Muzzle flash alpha follows timer2, which each shot sets to 1 and which then falls by 10 per
-	// second.
-	machineGunParams.muzzleFlash.material.SetColor("_TintColor", new Color(1f, 1f, 1f, timer2));
+	// Each shot sets the muzzle flash's alpha to 1; it then falls by 10 per second.
+	machineGunParams.muzzleFlash.material.SetColor("_TintColor", new Color(1f, 1f, 1f, flashAlpha));
 		if(!AI)
 		{
 		if(swivels)
@@ -110,8 +109,8 @@ public class Weapon : MonoBehaviour {
 	// runs out.
 	weaponPower = Mathf.Clamp(weaponPower, 0, 100);
 	timer -= Time.deltaTime;
-	// timer counts down the shot interval; timer2 fades the flash ten times faster.
-	timer2 -= Time.deltaTime * 10;
+	// timer counts down the shot interval; flashAlpha fades the flash ten times faster.
+	flashAlpha -= Time.deltaTime * 10;
 	}
 	public virtual void RemoteFire() {
 	Laser();
@@ -160,7 +159,6 @@ public class Weapon : MonoBehaviour {
 
 	public virtual void MachineGun() {
 	RaycastHit hit;
-	Transform hole;
 	if(weaponType == types.machineGun)
 	{
 		if(weaponPower == 0)
@@ -171,8 +169,8 @@ public class Weapon : MonoBehaviour {
 			// The shot interval gates only hits; a ray that hits nothing spends no energy.
 			if(timer <= 0)
 			{
-				hole = (Transform) Instantiate(machineGunParams.hitObject, hit.point, Quaternion.identity);
-				timer2 = 1;
+				Instantiate(machineGunParams.hitObject, hit.point, Quaternion.identity);
+				flashAlpha = 1;
 				timer = machineGunParams.shotInterval;
 				weaponPower -= machineGunParams.energyPerShot;
 				hit.transform.SendMessageUpwards("Damage", machineGunParams.hitDamagePerShot, SendMessageOptions.DontRequireReceiver);
@@ -192,7 +190,7 @@ public class Weapon : MonoBehaviour {
 		fired.transform.forward = cannonParams.gunPoint.forward;
 		if(cannonParams.addParentForce)
 			fired.rigidbody.velocity = transform.root.rigidbody.velocity;
-		timer2 = 1;
+		flashAlpha = 1;
 		timer = cannonParams.shotInterval;
 		weaponPower -= cannonParams.energyPerShot;
 	}
@@ -210,7 +208,7 @@ public class Weapon : MonoBehaviour {
 			if(timer <= 0)
 			{
 				Instantiate(gunParams.hitObject, hit.point, Quaternion.identity);
-				timer2 = 1;
+				flashAlpha = 1;
 				timer = gunParams.shotInterval;
 				weaponPower -= gunParams.energyPerShot;
 				hit.transform.SendMessageUpwards("Damage", gunParams.hitDamagePerShot, SendMessageOptions.DontRequireReceiver);
