@@ -1,16 +1,15 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
-public partial class MainMenu2 : UnityEngine.MonoBehaviour
+public class MainMenu2 : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GUISkin skinned;
 	private UnityEngine.Rect newWindow = new UnityEngine.Rect(0, 0, 200, 400);
-	private UnityEngine.Rect newWindow2 = new UnityEngine.Rect(0, 0, 200, 400);
-	private UnityEngine.Rect newWindow3 = new UnityEngine.Rect(0, 0, 200, 400);
-	private UnityEngine.Rect newWindow4 = new UnityEngine.Rect(0, 0, 200, 400);
-	private UnityEngine.Rect newWindow5 = new UnityEngine.Rect(0, 0, 200, 400);
+	private UnityEngine.Rect storyWindow = new UnityEngine.Rect(0, 0, 200, 400);
+	private UnityEngine.Rect customWindow = new UnityEngine.Rect(0, 0, 200, 400);
+	private UnityEngine.Rect survivalWindow = new UnityEngine.Rect(0, 0, 200, 400);
+	private UnityEngine.Rect missionDetailsWindow = new UnityEngine.Rect(0, 0, 200, 400);
 	public bool otherWindowOpened;
 	public otherWindows other;
 	private string[] weatherNames;
@@ -18,7 +17,7 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 	public string[] trafficDensityNames;
 	private int current;
 	private int aggression = 1;
-	private string lt = "Type Track Length";
+	private string lengthText = "Type Track Length";
 	private int length = 10;
 	private int currentDensity;
 	public mission[] missions;
@@ -34,10 +33,10 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 		unlockedTo = UnityEngine.PlayerPrefs.GetInt("UnlockedToLevel");
 		// Each window is centred horizontally on the screen; the mission window is 500 wide.
 		newWindow = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 100, 300, 280);
-		newWindow2 = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 100, 300, 350);
-		newWindow3 = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 200, 300, 500);
-		newWindow4 = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 100, 300, 350);
-		newWindow5 = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 250, UnityEngine.Screen.height / 2 - 250, 500, 500);
+		storyWindow = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 100, 300, 350);
+		customWindow = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 200, 300, 500);
+		survivalWindow = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150, UnityEngine.Screen.height / 2 - 100, 300, 350);
+		missionDetailsWindow = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 250, UnityEngine.Screen.height / 2 - 250, 500, 500);
 		weatherNames = new string[] { "Sunny", "Cloudy", "Rainy", "Heavy Rain", "Night", "Snowy", "Sunset" };
 	}
 	public virtual void OnGUI()
@@ -49,20 +48,20 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 		{
 			if (other == otherWindows.storyMode)
 			{
-				UnityEngine.GUI.Window(1, newWindow2, windowId => StoryMode(), "Story");
+				UnityEngine.GUI.Window(1, storyWindow, windowId => StoryMode(), "Story");
 			}
 			if (other == otherWindows.customRace)
 			{
-				UnityEngine.GUI.Window(2, newWindow3, windowId => CustomRace(), "Custom");
+				UnityEngine.GUI.Window(2, customWindow, windowId => CustomRace(), "Custom");
 			}
 			if (other == otherWindows.survival)
 			{
-				UnityEngine.GUI.Window(3, newWindow4, windowId => SurvivalMode(), "Survival");
+				UnityEngine.GUI.Window(3, survivalWindow, windowId => SurvivalMode(), "Survival");
 			}
 			// The mission details window is drawn only while a sub-window is open.
 			if (openMissionWindow)
 			{
-				UnityEngine.GUI.Window(4, newWindow5, windowId => MissionWindow(), missions[currentMission].missionName);
+				UnityEngine.GUI.Window(4, missionDetailsWindow, windowId => MissionWindow(), missions[currentMission].missionName);
 			}
 		}
 	}
@@ -153,14 +152,13 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 	}
 	public virtual void CustomRace()
 	{
-		bool validBool = true;
 		UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(20, 60, 250, 460));
 		if (UnityEngine.GUILayout.Button("Race!"))
 		{
 			// The level loads only when the typed length is valid. The settings below are written
 			// on every click, and they take effect because the level load completes after this
 			// frame.
-			if (CheckStringValid() == validBool)
+			if (CheckStringValid())
 			{
 				length = CheckString();
 				UnityEngine.PlayerPrefs.SetInt("TrackLength", length);
@@ -211,7 +209,7 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 				currentDensity = 0;
 			}
 		}
-		lt = UnityEngine.GUILayout.TextField(lt);
+		lengthText = UnityEngine.GUILayout.TextField(lengthText);
 		if (UnityEngine.GUILayout.Button("< Back"))
 		{
 			otherWindowOpened = !otherWindowOpened;
@@ -308,12 +306,11 @@ public partial class MainMenu2 : UnityEngine.MonoBehaviour
 	public virtual bool CheckStringValid()
 	{
 		// The typed track length must be a whole number above 0.
-		int typed = 0;
-		return int.TryParse(lt, out typed) && typed > 0;
+		return int.TryParse(lengthText, out int typed) && typed > 0;
 	}
 	public virtual int CheckString()
 	{
-		return int.Parse(lt);
+		return int.Parse(lengthText);
 	}
 	public virtual void Main()
 	{

@@ -30,7 +30,7 @@ public class UpgradeShop : MonoBehaviour {
 	void Start () {
 		// Built before the justSetColor return so the optional window always has a valid
 		// rectangle.
-		newWindow2=new Rect(Screen.width/2-150,Screen.height/2-200,400,380);
+		upgradesWindow=new Rect(Screen.width/2-150,Screen.height/2-200,400,380);
 		RGB1.x=PlayerPrefs.GetFloat("HullR");
 		RGB1.y=PlayerPrefs.GetFloat("HullG");
 		RGB1.z=PlayerPrefs.GetFloat("HullB");
@@ -57,7 +57,7 @@ public class UpgradeShop : MonoBehaviour {
 		if(justSetColor)return;
 		GUI.skin=skinned;
 		// Drawn before the main window; both windows share this OnGUI pass.
-		if(openedOptional)GUI.Window(40,newWindow2,id=>OtherWindow(),"Upgrades");
+		if(openedOptional)GUI.Window(40,upgradesWindow,id=>OtherWindow(),"Upgrades");
 		GUI.Box(new Rect(-800,Screen.height-100,1000,1000),"");
 		if(GUI.Button(new Rect(20,Screen.height-70,100,40),"< Back")){
 			Application.LoadLevel(2);
@@ -217,7 +217,7 @@ public class UpgradeShop : MonoBehaviour {
 		GUILayout.EndArea();
 	}
 	public bool openedOptional=false;
-	Rect newWindow2=new Rect(0,0,200,400);
+	Rect upgradesWindow=new Rect(0,0,200,400);
 	public void OtherWindow(){
 		GUILayout.BeginArea(new Rect(20,60,350,360));
 			// Energy upgrades are one-time buys with no sell option; the flag stays 1 once set.
