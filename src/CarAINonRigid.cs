@@ -49,9 +49,9 @@ public class CarAINonRigid : MonoBehaviour {
 			
 			((SplashEffect)splashInstance.GetComponent("SplashEffect")).parentBody = rigidbody;
 			
-			Transform lightInstance = (Transform) Instantiate(StaticExplosion.lightEffect, Vector3.zero, Quaternion.Euler( 0, 0, 0 ));
+			Transform lightInstance = (Transform) Instantiate(StaticExplosion.lightEffect, Vector3.zero, Quaternion.identity);
 			lightInstance.parent = parentDetailTo;
-			lightInstance.localEulerAngles = new Vector3(0, 0, 0);
+			lightInstance.localEulerAngles = Vector3.zero;
 			lightInstance.transform.localPosition = lightOffset;
 			
 			Transform lightIBackInstance = (Transform) Instantiate(StaticExplosion.lightEffectBack, Vector3.zero, Quaternion.Euler( 180, 0, 0 ));
@@ -75,9 +75,9 @@ public class CarAINonRigid : MonoBehaviour {
 			
 			((SplashEffect)splashInstance.GetComponent("SplashEffect")).parentBody = rigidbody;
 			
-			Transform lightInstance = (Transform) Instantiate(StaticExplosion.lightEffect, Vector3.zero, Quaternion.Euler( 0, 0, 0 ));
+			Transform lightInstance = (Transform) Instantiate(StaticExplosion.lightEffect, Vector3.zero, Quaternion.identity);
 			lightInstance.parent = parentDetailTo;
-			lightInstance.localEulerAngles = new Vector3(0, 0, 0);
+			lightInstance.localEulerAngles = Vector3.zero;
 			lightInstance.transform.localPosition = lightOffset;
 			
 			Transform lightIBackInstance = (Transform) Instantiate(StaticExplosion.lightEffectBack, Vector3.zero, Quaternion.Euler( 180, 0, 0 ));
