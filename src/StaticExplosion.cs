@@ -36,10 +36,10 @@ public class StaticExplosion : MonoBehaviour
 	{
 		if (control)
 		{
-			explosionPrefab = explosion;
-			splashEffect = SplashEffectSource;
-			lightEffect = LightEffectFront;
-			lightEffectBack = LightEffectBack;
+			StaticExplosion.explosionPrefab = explosion;
+			StaticExplosion.splashEffect = SplashEffectSource;
+			StaticExplosion.lightEffect = LightEffectFront;
+			StaticExplosion.lightEffectBack = LightEffectBack;
 		}
 	}
 
